@@ -1,5 +1,4 @@
 using Core.Localisation;
-using Core.Notifications;
 using Core.Utils;
 using System;
 using UnityEngine;
