@@ -76,7 +76,7 @@ public static class Program
                     return;
                 }
                 cells[n - 1].OnPressed();
-                Console.WriteLine($"item cell {n}: {(cells[n - 1].IsUnlocked ? "unlocked" : "locked")}, {(cells[n - 1].IsEquipped ? "equipped" : "not equipped")}");
+                Console.WriteLine($"item cell {n}: {cells[n - 1].Item.clientID} {(cells[n - 1].IsUnlocked ? "unlocked" : "locked")}, {(cells[n - 1].IsEquipped ? "equipped" : "not equipped")}");
                 break;
             case "drag" when words.Length == 3 && float.TryParse(words[1], out float dx) && float.TryParse(words[2], out float dy):
                 InventoryItemCell first = ItemCells().FirstOrDefault();

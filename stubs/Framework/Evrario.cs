@@ -56,30 +56,30 @@ namespace EvrarioObjects
     {
         private const string EQUIPPED_PREFIX = "equipped_";
 
-        protected InventoryItem m_item;
         protected InventoryItemAccessor m_info;
 
+        public InventoryItem Item { get; private set; }
         public bool IsUnlocked { get; private set; }
         public bool IsEquipped { get; private set; }
 
         public void Config(InventoryItem item, bool watchVideoToEquip)
         {
-            m_item = item;
+            Item = item;
             m_info = InventoryItemThemeManager.Instance.GetItemInformation(item);
             Refresh();
         }
 
         public void Refresh()
         {
-            IsUnlocked = XPManager.Instance.HasUnlockedThisItem(m_item);
-            IsEquipped = SaveDataManager.GetString(EQUIPPED_PREFIX + m_item.category, "") == m_item.clientID;
+            IsUnlocked = XPManager.Instance.HasUnlockedThisItem(Item);
+            IsEquipped = SaveDataManager.GetString(EQUIPPED_PREFIX + Item.category, "") == Item.clientID;
         }
 
         public void OnPressed()
         {
             if (IsUnlocked && m_info != null)
             {
-                SaveDataManager.SetString(EQUIPPED_PREFIX + m_item.category, m_item.clientID);
+                SaveDataManager.SetString(EQUIPPED_PREFIX + Item.category, Item.clientID);
                 UIEvents.SendItemEquipped(m_info);
             }
         }
