@@ -47,10 +47,7 @@ public static class Program
         switch (words[0])
         {
             case "wait" when words.Length == 2 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds):
-                for (int frame = 0; frame < seconds / GameScene.FRAME - 0.5f; frame++)
-                {
-                    Frame();
-                }
+                s_scene.Wait(seconds, ReportHint);
                 return;
             case "status":
                 XPManager xp = XPManager.Instance;
@@ -154,12 +151,16 @@ public static class Program
         Frame();
     }
 
-    /// <summary>
-    /// Runs one frame and says when the customise hint opens or closes.
-    /// </summary>
     private static void Frame()
     {
-        Engine.Step(GameScene.FRAME);
+        s_scene.Wait(GameScene.FRAME, ReportHint);
+    }
+
+    /// <summary>
+    /// Says when the customise hint opens or closes.
+    /// </summary>
+    private static void ReportHint()
+    {
         CustomiseFTUE hint = s_scene.Screens.GetComponentInChildren<CustomiseFTUE>();
         if ((hint != null) != s_hintShowing)
         {
