@@ -47,5 +47,9 @@ public abstract class SceneTest : IDisposable
     {
         Console.SetOut(m_console);
         Engine.Reset();
+        if (Directory.Exists(Application.persistentDataPath))
+        {
+            Directory.Delete(Application.persistentDataPath, true);
+        }
     }
 }
