@@ -216,14 +216,14 @@ namespace UnityEngine
             copies[this] = copy;
             foreach (Component component in m_components)
             {
-                Component clone = component == transform ? copy.transform : (Component)Activator.CreateInstance(component.GetType(), true);
-                if (component == transform && component is RectTransform)
+                Component clone;
+                if (component != transform)
                 {
-                    clone = copy.AddComponent<RectTransform>();
+                    clone = copy.Attach((Component)Activator.CreateInstance(component.GetType(), true));
                 }
-                else if (component != transform)
+                else
                 {
-                    copy.Attach(clone);
+                    clone = component is RectTransform ? copy.AddComponent<RectTransform>() : copy.transform;
                 }
                 copies[component] = clone;
             }
@@ -287,8 +287,6 @@ namespace UnityEngine
             get { return m_parent; }
             set { SetParent(value, true); }
         }
-
-        public int childCount { get { return m_children.Count; } }
 
         public Transform GetChild(int index) { return m_children[index]; }
 
