@@ -43,9 +43,9 @@ public class CustomiseMonoCategoryCell : TableViewCell
                 m_dummy[i].AddComponent<Image>().color = m_dummyColor;
                 
                   m_dummy[i].name = "DummyObject";
-                  // Setting transform.parent keeps the world position and doesn't reset the
-                  // transform the way SetParent(parent, false) would.
-                  m_dummy[i].transform.parent = m_container;
+                  // The placeholder keeps its local transform, so the container's position and
+                  // canvas scale don't move or resize it.
+                  m_dummy[i].transform.SetParent(m_container, false);
                 
             }
         }

@@ -12,11 +12,15 @@ public class DoubleSpeedOfferIcon : MonoBehaviour
 		// Starts hidden; it subscribes in Awake, so the handlers can reactivate this inactive
 		// object.
 		this.gameObject.SetActive(false);
-		// These subscriptions are never removed, so the static events keep a reference to this
-		// icon after it is destroyed.
 		GameEvents.LimitedOfferStarted += GameEvents_LimitedOfferStarted;
 		GameEvents.LimitedOfferFinished += GameEvents_LimitedOfferFinished;
 
+	}
+
+	private void OnDestroy()
+	{
+		GameEvents.LimitedOfferStarted -= GameEvents_LimitedOfferStarted;
+		GameEvents.LimitedOfferFinished -= GameEvents_LimitedOfferFinished;
 	}
 
 	private void GameEvents_LimitedOfferFinished(FlyingSpecialOffer.OfferType offer)

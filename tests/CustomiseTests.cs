@@ -125,6 +125,7 @@ public class CustomiseTests : SceneTest
         model.SetActive(false);
         InventoryItemCellBase cellModel = model.AddComponent<InventoryItemCellBase>();
         var row = new GameObject("Row");
+        row.transform.position = new Vector3(100, 0, 0);
         CustomiseMonoCategoryCell table = row.AddComponent<CustomiseMonoCategoryCell>();
         GameScene.Set(table, "m_cellModel", cellModel);
         GameScene.Set(table, "m_container", row.transform);
@@ -139,6 +140,7 @@ public class CustomiseTests : SceneTest
         Assert.Equal(items.Skip(1), cells.Take(3).Select(c => c.Item));
         Assert.Equal(new[] { false, false, false, true }, dummies.Select(d => d.gameObject.activeSelf));
         Assert.Equal(Color.black, dummies[3].color);
+        Assert.All(dummies, d => Assert.Equal(Vector3.zero, d.transform.localPosition));
 
         table.Init(3, 4, items);
 

@@ -22,6 +22,10 @@ public class RewardTests : SceneTest
         GameEvents.SendLimitedOfferFinishedEvent(FlyingSpecialOffer.OfferType.DOUBLE_SPEED);
         GameEvents.SendLimitedOfferStartedEvent(FlyingSpecialOffer.OfferType.FREE_COINS);
         Assert.False(Scene.OfferIcon.gameObject.activeSelf);
+
+        Restart();
+        GameEvents.SendLimitedOfferStartedEvent(FlyingSpecialOffer.OfferType.DOUBLE_SPEED);
+        Assert.True(Scene.OfferIcon.gameObject.activeSelf);
     }
 
     [Fact]

@@ -35,8 +35,6 @@ namespace UI
             
             SendDoubleXPPressedAnalytics();
         
-            // The same sound also plays at the start of this method, so it plays twice.
-            Core.Audio.AudioManager.Instance.PlayOneShot(AUDIO_DOUBLE_XP);
             AdsManager.Instance.ShowUserRequestedAd((result =>
                                                {
                                                    switch (result)

@@ -37,7 +37,6 @@ namespace UI
         
             SendPressedAnalytics();
         
-            AudioManager.Instance.PlayOneShot(AUDIO_FILL_XP);
             AdsManager.Instance.ShowUserRequestedAd((result =>
                                                 {
                                                     switch (result)

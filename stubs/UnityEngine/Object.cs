@@ -241,7 +241,14 @@ namespace UnityEngine
         internal bool m_awoken;
         internal bool m_started;
 
-        public GameObject gameObject { get; internal set; }
+        internal GameObject m_gameObject;
+
+        // A destroyed component can't reach its object any more, as in the engine.
+        public GameObject gameObject
+        {
+            get { return m_destroyed ? throw new MissingReferenceException(GetType().Name + " has been destroyed") : m_gameObject; }
+            internal set { m_gameObject = value; }
+        }
         public Transform transform { get { return gameObject.transform; } }
 
         public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
@@ -265,6 +272,11 @@ namespace UnityEngine
     }
 
     public class ScriptableObject : Object { }
+
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message) { }
+    }
 
     /// <summary>
     /// Positions are kept local to the parent; only translation is modelled.
@@ -300,7 +312,7 @@ namespace UnityEngine
             {
                 position = world;
             }
-            Engine.Awaken(gameObject);
+            Engine.Awaken(m_gameObject);
         }
     }
 
