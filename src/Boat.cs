@@ -105,10 +105,10 @@ public class Boat : MonoBehaviour
         // Travel time grows with distance: 0.3 × 4 = 1.2 s, or 0.3 × 5 = 1.5 s.
         float time = NAVIGATION_TIME * Mathf.Abs(s_incomingOffsets[m_boatId]);
         float randomDelay = UnityEngine.Random.Range(0.0f, RANDOM_DELAY);
-        StartCoroutine(Move(boatFrom, boatTo, time, FishishedIntro, randomDelay));
+        StartCoroutine(Move(boatFrom, boatTo, time, FinishedIntro, randomDelay));
     }
 
-    void FishishedIntro()
+    void FinishedIntro()
     {
         foreach (FishingStation station in m_spots)
         {
