@@ -12,7 +12,7 @@ using UnityEngine;
 /// CustomiseButton
 /// Used to trigger the customisation screen and send the relevant analytics
 /// </summary>
-public class CustomiseButton : global::Core.Utils.BaseBehaviour
+public class CustomiseButton : BaseBehaviour
 {
     [SerializeField] private GameObject m_ftue;
     [SerializeField] private string m_customiseScreenName;
@@ -32,7 +32,7 @@ public class CustomiseButton : global::Core.Utils.BaseBehaviour
     protected void TryShow()
     {
         var hasSeenFtue = SaveDataManager.GetBool("has_seen_ftue", false);
-        // The flag is checked twice on purpose style; both checks must hold, and the saved flag
+        // The flag is checked twice; both checks must hold, and the saved flag
         // makes the hint one-time across sessions.
         if (m_ftue != null && !hasSeenFtue)
         {

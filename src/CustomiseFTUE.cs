@@ -25,11 +25,9 @@ public class CustomiseFTUE : MonoBehaviour
         var newRectTransform = newButton.GetComponent<RectTransform>();
         newRectTransform.position = pos;
         
-        Vector2 scl = ourRectTransform.rect.size;
-
         // The source rect size is copied because the copy's anchors under the holder may differ
         // from the source's.
-        newRectTransform.sizeDelta = scl;
+        newRectTransform.sizeDelta = ourRectTransform.rect.size;
 
         var button = newButton.GetComponent<CustomiseButton>();
         // The copy's CustomiseButton gets a reference to the whole hint, so pressing it destroys

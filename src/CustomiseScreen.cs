@@ -136,9 +136,7 @@ public class CustomiseScreen : XPBarScreen
         
         RectTransform trans = m_horzontalScrollTransform.GetComponent<RectTransform>();
         // The extra offset is added to the computed height of the rows.
-        float newHeight = (y + m_scrollviewOffset);
-        
-        trans.sizeDelta = new Vector2(x,newHeight);
+        trans.sizeDelta = new Vector2(x,y + m_scrollviewOffset);
     }
 
     private void RefreshCategoryList()

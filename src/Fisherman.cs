@@ -131,7 +131,6 @@ public class Fisherman : BaseBehaviour {
     public float GetCurrentAnimationLenght()
     {
         // The length is read from the base animator layer only.
-        float value = m_uiAnimator.GetAnimator().GetCurrentAnimatorStateInfo(0).length;
-        return value;
+        return m_uiAnimator.GetAnimator().GetCurrentAnimatorStateInfo(0).length;
     }
 }

@@ -22,7 +22,7 @@ public class IdleFishingDebugPage : EllavioDebugPage
         // range.
         for (int i = 0; i < 32; i++)
         {
-            UpgradeData data = Core.Utils.MonoSingleton < UpgradesManager >.Instance.GetUpgradeData((UpgradeId)i);
+            UpgradeData data = Core.Utils.MonoSingleton<UpgradesManager>.Instance.GetUpgradeData((UpgradeId)i);
             // The last index of the level table is the top level; with no table or only one entry,
             // 100 is used.
             int maxLevel = data.serverData.upgradeLevels != null && data.serverData.upgradeLevels.Length > 1 ? data.serverData.upgradeLevels.Length - 1 : 100;
@@ -37,7 +37,7 @@ public class IdleFishingDebugPage : EllavioDebugPage
     {
         // Passes a very large product to the big-number type, which does not fit in a 64-bit
         // value.
-        Core.Utils.MonoSingleton < Kitty >.Instance.AddToCash(Core.BigInteger.Multiply(9999999999999999999UL, 999999999999), 0f);
+        Core.Utils.MonoSingleton<Kitty>.Instance.AddToCash(Core.BigInteger.Multiply(9999999999999999999UL, 999999999999), 0f);
     }
 
     private void GoToLevel(string value)

@@ -43,8 +43,7 @@ namespace UI
                                                        {
                                                            // Reads the amount when the ad finishes, so the
                                                            // value set by the latest Config is the one given.
-                                                           var xpToGiveValue = m_xpToGive;
-                                                           XPManager.Instance.GiveXP(xpToGiveValue);
+                                                           XPManager.Instance.GiveXP(m_xpToGive);
                                                            if (m_videoCallback != null)
                                                            {
                                                                m_videoCallback();

@@ -63,8 +63,7 @@ namespace UI
         private void AwardXP()
         {
             // Gives exactly the XP still missing for the next level, read when the ad finishes.
-            var xpToGiveValue = XPManager.Instance.GetXPRequiredToLevelUp();
-            XPManager.Instance.GiveXP(xpToGiveValue);
+            XPManager.Instance.GiveXP(XPManager.Instance.GetXPRequiredToLevelUp());
             if (m_videoCallback != null)
             {
                 m_videoCallback();

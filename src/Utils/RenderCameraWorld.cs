@@ -30,7 +30,7 @@ namespace Utils {
            
            // Ratio of the camera's pixel height to the requested output height, e.g. a 1080-pixel
            // camera and a 270-pixel output give 4.
-           float orthFactor = (float)m_CameraRenderer.pixelHeight / (float)height;
+           float orthFactor = (float)m_CameraRenderer.pixelHeight / height;
             
             m_outputWidth = width;
 
