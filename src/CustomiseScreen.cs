@@ -175,7 +175,7 @@ public class CustomiseScreen : XPBarScreen
 
             if (m_hasUserChangedItems)
             {
-                Dispatcher.SendEvent("costmetics_changed", "location", "menu");
+                Dispatcher.SendEvent("costmetics_changed", Params.LOCATION, ParamValues.MENU);
 
             }
 
