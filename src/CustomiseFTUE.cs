@@ -11,8 +11,8 @@ public class CustomiseFTUE : MonoBehaviour
     /// the player see and it can be animated similar to the running sun
     /// </summary>
     /// <param name="buttonObject">reference to the object that should be followed</param>
-    /// <param name="m_ftueObject">the actual FTUE object being used as the replica disconnects it from the invoker</param>
-    public void Init(GameObject buttonObject,GameObject m_ftueObject)
+    /// <param name="ftueObject">the actual FTUE object being used as the replica disconnects it from the invoker</param>
+    public void Init(GameObject buttonObject,GameObject ftueObject)
     {
         //From https://answers.unity.com/questions/1406260/converting-an-uibuttons-rectransform-rect-to-world.html 
         var ourRectTransform = buttonObject.GetComponent<RectTransform>();
@@ -32,7 +32,7 @@ public class CustomiseFTUE : MonoBehaviour
         var button = newButton.GetComponent<CustomiseButton>();
         // The copy's CustomiseButton gets a reference to the whole hint, so pressing it destroys
         // the overlay.
-        button.SetFTUEObject(m_ftueObject);
+        button.SetFTUEObject(ftueObject);
 
         //Put the hand on top of the button
         m_hand.position = ourRectTransform.position;

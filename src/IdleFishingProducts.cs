@@ -37,12 +37,12 @@ public class IdleFishingProducts : Products
     /// An enum value with no case leaves the ID empty, and that empty ID is passed to the product
     /// lookup.
     /// </summary>
-    public static KangaObjects.Product GetProduct(ProductId upgrade)
+    public static KangaObjects.Product GetProduct(ProductId product)
 	{
 		string productId = string.Empty;
         IdleFishingServerObjects.IdleFishingGameSettings g = IdleFishingGameSettingsManager.Instance.GetGameSettings();
 
-        switch (upgrade)
+        switch (product)
 		{
 			case ProductId.VIP:
 				productId = g.iapProducts.subscription;
